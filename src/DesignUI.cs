@@ -66,10 +66,17 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
         /// <summary>表示されたらプロパティフォームを右隣に表示する</summary>
         protected override void OnShown(EventArgs args)
         {
+            // Shown after the modal loop has started: Mono raises Shown before it disables the
+            // other forms for the loop, which would disable the property form as well.
+            this.BeginInvoke(new MethodInvoker(this.ShowPropertyUI));
+            base.OnShown(args);
+        }
+
+        private void ShowPropertyUI()
+        {
             this.propertyUI.StartPosition = FormStartPosition.Manual;
             this.propertyUI.Location = new Point(this.Right, this.Top);
             this.propertyUI.Show(this);
-            base.OnShown(args);
         }
 
         /// <summary>閉じられたらプロパティフォームも隠す</summary>
