@@ -65,15 +65,15 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design {
       }
 
       /// <summary>
-      /// An explicit size wins. Without one, the union is returned only if it sticks out of the
-      /// default area; otherwise the default 658 x 382 applies.
+      /// An explicit size wins. Without one, a union that sticks out of the default area is
+      /// returned grown to cover it; otherwise the default 658 x 382 applies.
       /// </summary>
       private Rectangle GetClientRectangle() {
         if (client != Rectangle.Empty) {
           return client;
         }
         if (!defaultClient.Contains(union)) {
-          return union;
+          return Rectangle.Union(union, defaultClient);
         } else {
           return defaultClient;
         }
