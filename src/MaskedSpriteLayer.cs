@@ -58,7 +58,8 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design {
       /// <param name="graphics">The drawing container that the sprites will be rendered.</param>
       /// <param name="clip">The clipping region of the images.</param>
       public void Render(Graphics graphics, Rectangle clip) {
-        if (this.IsRenderingNeed(clip)) {
+        // An empty clip has no buffer to draw into, so a pending redraw waits for a real one.
+        if (this.IsRenderingNeed(clip) && IsCorrectRectangle(clip)) {
           // Create buffer
           this.maskImageCache.Dispose();
           // The buffers match the clip size; sprites are shifted by the negated clip origin so the

@@ -66,7 +66,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
         {
             get { return this.data.FieldWidth; }
             // Unlike X and Y, setting Width also resizes the surface, because the label width
-            // depends on it.
+            // depends on it, and marks the image for the next UpdateImage.
             set { SetWidth(value); }
         }
 
@@ -194,8 +194,8 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
         /// <summary>描画キャッシュ更新を更新する</summary>
         public void UpdateImage()
         {
-            // Rebuilds only after a commit or restore has changed the width; the old image is
-            // disposed before it is replaced.
+            // Rebuilds only after Width, a commit or a restore has changed the width; the old image
+            // is disposed before it is replaced.
             if (this.updateImage) {
                 this.updateImage = false;
                 if (this.spriteImage != null) {
@@ -232,6 +232,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
             // Negative widths are clamped to 0.
             this.data.FieldWidth = value >= 0 ? value : 0;
             this.surface.Width = this.data.FieldWidth;
+            this.updateImage = true;
         }
 
         private int GetCenter()

@@ -155,11 +155,11 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
  
 			for(int i = 0; i < arr.Length; i++)
 			{
-				// idx indexes the full definition set, including optional entries. Any optional
-				// parameter ahead of a required one therefore makes i differ from idx.
+				// idx indexes the full definition set, including optional entries, so the order has
+				// changed only where idx falls below the index of the parameter before it.
 				int idx = IndexOf(paramCoords[i].Parameter);
 
-				if(i != idx)
+				if(i > 0 && idx < IndexOf(paramCoords[i - 1].Parameter))
 				{
 					// Once this flag is set, it is never cleared. A later Flush that restores the
 					// original order still reports true.

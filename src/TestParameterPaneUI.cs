@@ -158,9 +158,8 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design {
 
       private void SetSize(Size value) {
         var size = ClientRectangle.Validate(value);
-        // Modified compares against the last held size, not the pane, so setting a value twice
-        // clears it.
-        modified = !this.size.Equals(size);
+        // Modified compares against the pane, so setting the same value twice keeps it.
+        modified = !target.clientRectangle.Size.Equals(size);
         this.size = size;
       }
     }
@@ -302,9 +301,13 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design {
 
     /// <summary>
     /// The background is drawn at the clip location into a clip-sized bitmap; the previous rendered
-    /// bitmap is disposed and replaced, so callers must not keep older results.
+    /// bitmap is disposed and replaced, so callers must not keep older results. An empty clip
+    /// returns the previous bitmap.
     /// </summary>
     public Bitmap Render(Rectangle clip) {
+      if (!IsCorrectRectangle(clip)) {
+        return this.image;
+      }
       var image = new Bitmap(clip.Width, clip.Height);
       using (var graphics = Graphics.FromImage(image)) {
         graphics.Clear(backColor);

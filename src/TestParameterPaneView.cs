@@ -114,7 +114,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design {
 
     /// <summary>
     /// Skips drawing unless forced or some layer reports that the visible part of the clip needs
-    /// rendering.
+    /// rendering; an empty clip, as from a view port shrunk below its scroll bars, draws nothing.
     /// </summary>
     public void Render(Graphics graphics, Rectangle clipRectangle, bool force) {
       var renderableLayers = layerStack.ToRenderableArray();
@@ -128,7 +128,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design {
           }
         }
       }
-      if (isRendering) {
+      if (isRendering && clipRectangle.Width > 0 && clipRectangle.Height > 0) {
         // Drawing goes into an off-screen bitmap of the clip size, then is copied at 0,0 in one
         // step.
         using (var image = new Bitmap(clipRectangle.Width, clipRectangle.Height)) {

@@ -217,6 +217,9 @@ public class JobTests
             Assert.Equal(50, pane[0].X);
             Assert.Equal(controlWidth + 70, pane[0].Bounds.Width);
             Assert.Equal(controlWidth + 70, pane[0].Render(Rectangle.Empty).Width);
+            pane[1].Width = 150;
+            pane[1].UpdateImage();
+            Assert.Equal(pane[1].Bounds.Width, pane[1].Render(Rectangle.Empty).Width);
 
             int sizeChanges = 0, imageChanges = 0;
             pane.View.SizeChanged += (sender, args) => sizeChanges++;
@@ -230,6 +233,10 @@ public class JobTests
             Assert.Equal(new Size(5, 100), pane.Shown("GridSize"));
             Assert.Equal(false, pane.Shown("DrawGrid"));
             Assert.True(imageChanges >= 3, "the view is redrawn after each edit");
+            object root = pane.PropertyUI.Selections.Single();
+            System.ComponentModel.TypeDescriptor.GetProperties(root)["Size"].SetValue(root, new Size(700, 400));
+            pane.Edit("Size", new Size(700, 400));
+            Assert.Equal(new Size(700, 400), pane.View.Size);
         }
     }
 
@@ -269,6 +276,13 @@ public class JobTests
         {
             var port = new VirtualViewPort { Dock = DockStyle.Fill };
             form.Controls.Add(port);
+            using (var image = new Bitmap(10, 10))
+            using (var graphics = Graphics.FromImage(image))
+            {
+                // A port shrunk below its scroll bars, then a one-pixel port scrolled past the pane.
+                pane.View.Render(graphics, new Rectangle(0, 0, 84, -11), true);
+                pane.View.Render(graphics, new Rectangle(pane.View.Size.Width, 0, 1, 10), true);
+            }
             port.SetView(pane.View);
             form.Show();
             var bar = Dialog.Descendants(port).OfType<HScrollBar>().Single();

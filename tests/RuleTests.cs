@@ -111,7 +111,7 @@ public class RuleTests
         {
             coordinator.Flush();
             Assert.Equal(new IParameter[] { c }, coordinator.Parameters.Select(d => d.Model));
-            Assert.True(coordinator.ParameterOrderChanged, "an optional parameter ahead shifts the indexes");
+            Assert.False(coordinator.ParameterOrderChanged, "an optional parameter ahead changes no order");
         }
     }
 
