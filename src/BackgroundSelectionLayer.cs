@@ -110,6 +110,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
             if (this.mouseTracking)
             {
                 using (var pen = new Pen(Color.Black))
+                using (var brush = new SolidBrush(Color.FromArgb(100, Color.White)))
                 {
                     pen.DashStyle = DashStyle.Custom;
                     pen.DashPattern = dashPattern;
@@ -117,7 +118,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
                     // The clip location is negated so the band, which is kept in surface
                     // coordinates, is drawn relative to the clip origin. The brush is a
                     // translucent white with alpha 100 out of 255.
-                    graphics.FillRectangle(new SolidBrush(Color.FromArgb(100, Color.White)), CreateRectangle(Invert(clip.Location), this.startPoint, this.trackingPoint));
+                    graphics.FillRectangle(brush, CreateRectangle(Invert(clip.Location), this.startPoint, this.trackingPoint));
                     graphics.DrawRectangle(pen, CreateRectangle(Invert(clip.Location), this.startPoint, this.trackingPoint));
                 }
             }

@@ -77,7 +77,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design {
         }
 
         Point start = Invert(clip.Location);
-        using (Pen pen = new Pen(new SolidBrush(Color.Black))) {
+        using (Pen pen = new Pen(Color.Black)) {
           foreach (ITransactionalMaskedSprite dragTarget in this.dragTargets) {
             // Anchor point means, points the primary anchor of dragging point.
             int anchor = dragTarget.Left - dragTarget.Location.X;

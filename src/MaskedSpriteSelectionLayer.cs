@@ -62,9 +62,10 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
             // 座標変換用
             Point offset = Invert(clip.Location);
             using (Brush brush = new SolidBrush(Color.FromArgb(90, Color.LightSkyBlue)))
-            using (Pen pen = new Pen(new HatchBrush(HatchStyle.SmallCheckerBoard, Color.Black, Color.White))) {
-                // 全ての選択対象のマージ領域を計算する
-                GraphicsPath path = new GraphicsPath();
+            using (Brush hatch = new HatchBrush(HatchStyle.SmallCheckerBoard, Color.Black, Color.White))
+            using (Pen pen = new Pen(hatch))
+            // 全ての選択対象のマージ領域を計算する
+            using (GraphicsPath path = new GraphicsPath()) {
                 // Winding fill lets overlapping selection rectangles merge into one filled area
                 // instead of cancelling each other out.
                 path.FillMode = FillMode.Winding;

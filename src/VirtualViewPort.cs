@@ -80,6 +80,8 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
                 vScrollBar.ValueChanged -= new EventHandler(this.vScrollBar_ValueChanged);
                 view.ImageChanged -= new EventHandler(this.view_ImageChanged);
                 view.SizeChanged -= new EventHandler(this.view_SizeChanged);
+                this.Paint -= new PaintEventHandler(this.VirtualViewPort_Paint);
+                this.SizeChanged -= new EventHandler(this.VirtualViewPort_SizeChanged);
                 this.BackColor = SystemColors.Control;
                 hScrollBarBase.Visible = false;
                 vScrollBarBase.Visible = false;
@@ -110,9 +112,9 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
         {
             foreach (Keys allowKey in allowKeys)
             {
-                // An allowed entry matches when all of its bits are in the pressed key data, so
-                // allowing Keys.Delete also matches Ctrl+Delete.
-                if ((allowKey & key) == allowKey)
+                // An allowed entry matches the same key code when all of its bits are in the
+                // pressed key data, so allowing Keys.Delete also matches Ctrl+Delete.
+                if ((allowKey & key) == allowKey && (allowKey & Keys.KeyCode) == (key & Keys.KeyCode))
                 {
                     return true;
                 }
