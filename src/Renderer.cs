@@ -43,34 +43,34 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
 
 					Bitmap image = Capture(control);
 
-					// gdiImage wraps the black-background capture, and the BitBlt below writes
+					// gdiMask wraps the black-background capture, and the BitBlt below writes
 					// into it. GetHbitmap makes a GDI copy, so the managed bitmap can be released
 					// at once.
-					using(GDIBitmap gdiImage = new GDIBitmap(mask))
+					using(GDIBitmap gdiMask = new GDIBitmap(mask))
 					{
 						mask.Dispose();	
 
-						// gdiMask wraps the white-background capture. That capture is also
+						// gdiImage wraps the white-background capture. That capture is also
 						// returned unchanged as the first argument below.
-						using(GDIBitmap gdiMask = new GDIBitmap(image))
+						using(GDIBitmap gdiImage = new GDIBitmap(image))
 						{
 							// MERGEPAINT sets dest = (NOT source) OR dest, with the source being
 							// the white capture and the destination the black capture. The copy
 							// size is the control size, which matches both captures.
-							Gdi32.BitBlt(gdiImage.HMemoryDC, 
+							Gdi32.BitBlt(gdiMask.HMemoryDC, 
 								0, 
 								0, 
 								control.Width, 
 								control.Height,
-								gdiMask.HMemoryDC, 
+								gdiImage.HMemoryDC, 
 								0, 
 								0, 
 								Gdi32.RasterOperation.MERGEPAINT);
 						}
 
-						// ToBitmap must run before gdiImage is disposed, because Dispose deletes
+						// ToBitmap must run before gdiMask is disposed, because Dispose deletes
 						// the HBITMAP it reads.
-						return new MaskedSpriteImage(image, gdiImage.ToBitmap());
+						return new MaskedSpriteImage(image, gdiMask.ToBitmap());
 					}
 				}
 			}
@@ -98,7 +98,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
 		{
 			private IntPtr hBitmap;
 			private IntPtr hMemoryDC;
-			private IntPtr hOldDC;
+			private IntPtr hOldObject;
 
 			public GDIBitmap(Bitmap target)
 			{
@@ -111,7 +111,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
 				this.hMemoryDC = Gdi32.CreateCompatibleDC(System.IntPtr.Zero);
 				// The previously selected object is kept so it can be selected back before the DC
 				// is deleted.
-				this.hOldDC = Gdi32.SelectObject(hMemoryDC, hBitmap);
+				this.hOldObject = Gdi32.SelectObject(hMemoryDC, hBitmap);
 			}			
 
 			~GDIBitmap()
@@ -155,8 +155,8 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
 				{
 					// The original object is restored before DeleteDC, so the DC is deleted
 					// without a bitmap selected into it.
-					Gdi32.SelectObject(hMemoryDC, hOldDC);
-					hOldDC = IntPtr.Zero;				
+					Gdi32.SelectObject(hMemoryDC, hOldObject);
+					hOldObject = IntPtr.Zero;				
 					Gdi32.DeleteDC(hMemoryDC);
 					hMemoryDC = IntPtr.Zero;
 				}
@@ -194,7 +194,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
 			public static extern IntPtr SelectObject(IntPtr hdc, IntPtr hgdiobj); 
 
 			[DllImport("gdi32.dll")] 
-			public static extern int DeleteObject(IntPtr hdc); 
+			public static extern int DeleteObject(IntPtr hObject); 
 
 			[DllImport("gdi32.dll")] 
 			public static extern int BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int xYSrc, RasterOperation rop);
