@@ -34,9 +34,9 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
             {
                 // The grid returns object[]; Array.Copy checks each element and throws if any is
                 // not an IBrowsable.
-                object[] tensed = propertyGrid.SelectedObjects;
-                IBrowsable[] results = new IBrowsable[tensed.Length];
-                Array.Copy(tensed, results, results.Length);
+                object[] selectedObjects = propertyGrid.SelectedObjects;
+                IBrowsable[] results = new IBrowsable[selectedObjects.Length];
+                Array.Copy(selectedObjects, results, results.Length);
                 return results;
             }
         }
