@@ -143,7 +143,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
             Cursor.Current = cursor;
             // Reports the move as handled only while the pointer is over a sprite, so other layers
             // still get moves over empty space.
-            return cursor != Cursors.Default ? true : false;
+            return cursor != Cursors.Default;
         }
 
         private void host_Changed(object sender, EventArgs args)
