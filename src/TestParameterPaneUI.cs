@@ -88,13 +88,13 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design {
       /// Clamps each side to 1..4000 independently, e.g. (0, 5000) becomes (1, 4000).
       /// </summary>
       public static Size Validate(Size value) {
-        if (value.Width < 1) {
-          value.Width = 1;
+        if (value.Width < minimum.Size.Width) {
+          value.Width = minimum.Size.Width;
         } else if (value.Width > maximum.Size.Width) {
           value.Width = maximum.Size.Width;
         }
-        if (value.Height < 1) {
-          value.Height = 1;
+        if (value.Height < minimum.Size.Height) {
+          value.Height = minimum.Size.Height;
         } else if (value.Height > maximum.Size.Height) {
           value.Height = maximum.Size.Height;
         }
