@@ -9,7 +9,7 @@ public static class Dialog
 {
     /// <summary>
     /// Runs the action once, on the dialog, once it is shown. A dialog still open after ten seconds
-    /// is closed, and disposing the result then throws, so a broken job fails instead of hanging.
+    /// is closed, and disposing the result then throws, so a broken test fails instead of hanging.
     /// </summary>
     public static IDisposable WhenShown(Action<DesignUI> action)
     {

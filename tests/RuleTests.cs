@@ -9,7 +9,7 @@ using Agilent.B1500.Test.Creation.ApplicationTest.Design.Editors;
 using Agilent.B1500.Test.Methods.ApplicationTest.ServiceInterface;
 using Xunit;
 
-/// <summary>The rules that the jobs rest on.</summary>
+/// <summary>The rules that the designer rests on.</summary>
 public class RuleTests
 {
     private class Spot : ISnap

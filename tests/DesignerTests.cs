@@ -11,13 +11,13 @@ using Agilent.B1500.Test.Creation.ApplicationTest.Design.Editors;
 using Agilent.B1500.Test.Methods.ApplicationTest.ServiceInterface;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, through the code as DesignCoordinator joins it.</summary>
-public class JobTests
+/// <summary>What the designer does for its caller, one test each, through the code as DesignCoordinator joins it.</summary>
+public class DesignerTests
 {
     private static readonly Point Empty = new Point(600, 350);
 
     [Fact]
-    public void Job01_OpenDrawsTheRequiredEditorsOverTheDiagramAndGrid()
+    public void OpenDrawsTheRequiredEditorsOverTheDiagramAndGrid()
     {
         string diagram = Path.Combine(Path.GetTempPath(), "diagram.png");
         using (var picture = new Bitmap(200, 200))
@@ -52,7 +52,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job01_NullArgumentsThrow()
+    public void NullArgumentsThrow()
     {
         var set = new ParameterDefinitionSet(new DiagramLoader(string.Empty));
         Assert.Throws<ArgumentNullException>(() => new DesignCoordinator(null, new ParameterUIProvider()));
@@ -60,7 +60,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_ClickBandEmptyClickAndSelectAllSelect()
+    public void ClickBandEmptyClickAndSelectAllSelect()
     {
         using (var pane = new Pane())
         {
@@ -85,7 +85,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_DragMovesTheSelectionAndSnapsOnDropACancelMovesNothing()
+    public void DragMovesTheSelectionAndSnapsOnDropACancelMovesNothing()
     {
         using (var pane = new Pane())
         {
@@ -111,7 +111,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_ArrowsStepToTheNextGridLineOrOnePixelWithoutSnapping()
+    public void ArrowsStepToTheNextGridLineOrOnePixelWithoutSnapping()
     {
         using (var pane = new Pane())
         {
@@ -135,7 +135,7 @@ public class JobTests
     [InlineData(LayoutCommands.AlignTop, "Top")]
     [InlineData(LayoutCommands.AlignMiddle, "Middle")]
     [InlineData(LayoutCommands.AlignBottom, "Bottom")]
-    public void Job05_AlignLinesTheSelectionUpWithThePrimary(LayoutCommands command, string edge)
+    public void AlignLinesTheSelectionUpWithThePrimary(LayoutCommands command, string edge)
     {
         using (var pane = new Pane())
         {
@@ -150,7 +150,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_AlignToGridSnapsOneParameter()
+    public void AlignToGridSnapsOneParameter()
     {
         using (var pane = new Pane())
         {
@@ -163,7 +163,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_DistributeLeavesEqualGapsBetweenFirstAndLast()
+    public void DistributeLeavesEqualGapsBetweenFirstAndLast()
     {
         using (var pane = new Pane())
         {
@@ -180,7 +180,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_CentreMovesTheSelectionToThePanesMiddle()
+    public void CentreMovesTheSelectionToThePanesMiddle()
     {
         using (var pane = new Pane())
         {
@@ -194,7 +194,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_TabOrderRenumbersEveryParameter()
+    public void TabOrderRenumbersEveryParameter()
     {
         using (var pane = new Pane())
         {
@@ -206,7 +206,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_PropertyWindowEditsParametersAndThePane()
+    public void PropertyWindowEditsParametersAndThePane()
     {
         using (var pane = new Pane())
         {
@@ -241,7 +241,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_UndoAndRedoFollowTheEditMenu()
+    public void UndoAndRedoFollowTheEditMenu()
     {
         var set = new ParameterDefinitionSet(new DiagramLoader(string.Empty));
         Pane.Add(set, "Alpha", 16, 16, 80, false, false);
@@ -269,7 +269,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_ALargerPaneScrollsAndTheScrolledPartIsDrawn()
+    public void ALargerPaneScrollsAndTheScrolledPartIsDrawn()
     {
         using (var pane = new Pane())
         using (var form = new Form { ClientSize = new Size(300, 200) })
@@ -299,7 +299,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_OkSavesThePositionsAndTheTabOrder()
+    public void OkSavesThePositionsAndTheTabOrder()
     {
         var set = new ParameterDefinitionSet(new DiagramLoader(string.Empty));
         var alpha = Pane.Add(set, "Alpha", 16.7, 16.2, 80, false, false);
@@ -325,7 +325,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_CancelAsksAndOnlyAConfirmedCancelClosesWithoutSaving()
+    public void CancelAsksAndOnlyAConfirmedCancelClosesWithoutSaving()
     {
         var set = new ParameterDefinitionSet(new DiagramLoader(string.Empty));
         var alpha = Pane.Add(set, "Alpha", 16.7, 16, 80, false, false);
