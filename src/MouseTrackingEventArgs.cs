@@ -5,11 +5,11 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
     /// <summary>マウストラッキングイベントのデータを表します。</summary>
     public class MouseTrackingEventArgs
     {
+        private MouseTracking tracking;
         /// <summary>
         /// Pixel position in the tracker's own coordinates; ToMessage moves it into layer
         /// coordinates.
         /// </summary>
-        private MouseTracking tracking;
         private Point position;
 
         /// <summary>指定のトラッキング状態と位置でイベントデータを生成します。</summary>

@@ -5,11 +5,11 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
     /// <summary>レイヤに渡すマウストラッキングのメッセージを表します。</summary>
     public class MouseTrackingMessage
     {
+        private MouseTracking tracking;
         /// <summary>
         /// Coordinates have already been shifted by an offset, as done in
         /// MouseTrackingEventArgs.ToMessage.
         /// </summary>
-        private MouseTracking tracking;
         private Point position;
 
         /// <summary>指定のトラッキング状態と位置でメッセージを生成します。</summary>
