@@ -152,6 +152,7 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
 			this.paramCoords.Sort(new TabIndexComparer());
 
 			IParameterDefinition[] arr = new IParameterDefinition[paramCoords.Count];
+			int previousIdx = -1;
  
 			for(int i = 0; i < arr.Length; i++)
 			{
@@ -159,13 +160,14 @@ namespace Agilent.B1500.Test.Creation.ApplicationTest.Design
 				// changed only where idx falls below the index of the parameter before it.
 				int idx = IndexOf(paramCoords[i].Parameter);
 
-				if(i > 0 && idx < IndexOf(paramCoords[i - 1].Parameter))
+				if(idx < previousIdx)
 				{
 					// Once this flag is set, it is never cleared. A later Flush that restores the
 					// original order still reports true.
 					this.orderChanged = true;
 				}
 
+				previousIdx = idx;
 				arr[i] = this.paramDefinitions[idx];				
 			}
 
